@@ -97,7 +97,7 @@ public class LevelManager : MonoSingleton<LevelManager>, SpillzDropLevelsServer.
 
     public bool AreHintLinesEnabledThisLevel()
     {
-        return m_hintLinesEnabledForThisLevel;
+        return m_hintLinesEnabledForThisLevel || SpillDropDebugPage.m_debugHelperLines;
     }
 
     public void FetchLevelsData()
@@ -169,9 +169,9 @@ public class LevelManager : MonoSingleton<LevelManager>, SpillzDropLevelsServer.
             SpillzDropGameSettings gameSettings = SpillzDropGameSettingsManager.Instance.GetGameSettings();
 
 
-            // Sent when the finished index is a multiple of levelsPerWorld, so index 0 counts. A
-            // levelsPerWorld of zero would throw.
-            if ((m_currentLevelNumber % gameSettings.gameplaySettings.levelsPerWorld) == 0)
+            // Sent when the finished level is the last of its world, which unlocks the next world.
+            // A levelsPerWorld of zero would throw.
+            if (((m_currentLevelNumber + 1) % gameSettings.gameplaySettings.levelsPerWorld) == 0)
             {
                 // Analytics
                 Dispatcher.SendEvent("world_unlocked", "world_id", MonoSingleton<LevelManager>.Instance.GetLevelID());
@@ -263,8 +263,8 @@ public class LevelManager : MonoSingleton<LevelManager>, SpillzDropLevelsServer.
 
     public void ClearSaveData()
     {
-        // Resets the saved unlock to index 1, not 0.
-        SaveDataManager.SetInt("unlocked_level", 1);
+        // Resets the saved unlock to index 0, as for a new save.
+        SaveDataManager.SetInt("unlocked_level", 0);
     }
 
     #endregion Public API
