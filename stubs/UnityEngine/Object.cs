@@ -72,8 +72,7 @@ namespace UnityEngine
             if (value == m_activeSelf) return;
             bool wasLive = activeInHierarchy;
             m_activeSelf = value;
-            if (!wasLive && activeInHierarchy) Engine.Activate(this);
-            else if (wasLive && !activeInHierarchy) Engine.Deactivate(this);
+            Engine.LiveChanged(this, wasLive);
         }
 
         public bool CompareTag(string value) { return tag == value; }
@@ -152,8 +151,7 @@ namespace UnityEngine
             m_parent = parent;
             if (parent != null) parent.m_children.Add(this);
             if (worldPositionStays) position = world;
-            if (!wasLive && gameObject.activeInHierarchy) Engine.Activate(gameObject);
-            else if (wasLive && !gameObject.activeInHierarchy) Engine.Deactivate(gameObject);
+            Engine.LiveChanged(gameObject, wasLive);
         }
 
         // Translation only: there is no rotation or scale here.
