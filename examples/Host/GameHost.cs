@@ -169,7 +169,8 @@ public static class GameHost
         MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
             .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == (arg == null ? 0 : 1)) ?? throw new ArgumentException($"no method {type.Name}.{methodName}");
         object target = method.IsStatic ? null : Find(spec);
-        object[] args = arg == null ? null : new[] { Convert.ChangeType(arg, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
+        Type parameter = arg == null ? null : method.GetParameters()[0].ParameterType;
+        object[] args = arg == null ? null : new[] { parameter.IsEnum ? Enum.Parse(parameter, arg) : Convert.ChangeType(arg, parameter, CultureInfo.InvariantCulture) };
         object result = method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
         if (method.ReturnType != typeof(void)) Console.WriteLine($"{type.Name}.{methodName} = {result}");
     }
