@@ -58,6 +58,10 @@ public class GameplayScreen : UI.Screen
     [SerializeField]
     private System.Collections.Generic.List<GameObject> m_hudButtons;
 
+    //=== Private =============================================
+    private bool m_extraBallsOffered;
+    private bool m_extraBallsClaimed;
+
     //=== Methods =============================================
     protected override void Awake()
     {
@@ -116,17 +120,16 @@ public class GameplayScreen : UI.Screen
         // of 3, restarts 3, 6, 9 give 0 here and offer the pop-up.
         int retriesSinceLastExtraBalls = retries % settings.gameplaySettings.retriesUntilExtraBalls;
         // The retries > 0 check keeps a fresh level, where 0 % n is also 0, from offering extra
-        // balls.
-        if (retries > 0 && retriesSinceLastExtraBalls == 0 && MonoSingleton<AdsManager>.Instance.CanShowUserRequestedAd("reward_extra_balls"))
+        // balls. Each screen serves one restart count, so the offer is made once per screen.
+        if (retries > 0 && retriesSinceLastExtraBalls == 0 && !m_extraBallsOffered && MonoSingleton<AdsManager>.Instance.CanShowUserRequestedAd("reward_extra_balls"))
         {
+            m_extraBallsOffered = true;
             ShowExtraBallsPopUp();
-            // Runs on every availability callback, so the offer and its event can fire more than
-            // once for the same restart count.
             StartCoroutine(DelayedExtraBallsOfferedEvent());
         }
-        // The button is shown only when the server enables it, and it is greyed by the fade
-        // overlay when no reward ad is ready.
-        m_extraBallsButton.SetActive(settings.gameplaySettings.extraBallsAlwaysOn);
+        // The button is shown only when the server enables it and until it has been claimed, and
+        // it is greyed by the fade overlay when no reward ad is ready.
+        m_extraBallsButton.SetActive(settings.gameplaySettings.extraBallsAlwaysOn && !m_extraBallsClaimed);
         m_extraBallsButtonFade.SetActive(settings.gameplaySettings.extraBallsAlwaysOn && !MonoSingleton<AdsManager>.Instance.CanShowUserRequestedAd("reward_extra_balls"));
         
     }
@@ -246,6 +249,7 @@ public class GameplayScreen : UI.Screen
         switch (result)
         {
             case AdsManager.VideoResult.Finished:
+                m_extraBallsClaimed = true;
                 m_extraBallsButton.SetActive(false);
                 GameEvents.SendExtraBallsEvent();
                 break;

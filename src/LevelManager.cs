@@ -157,8 +157,8 @@ public class LevelManager : MonoSingleton<LevelManager>, SpillzDropLevelsServer.
         int unlockedLevel = GetUnlockedLevel();
         
         // Progress only moves when the finished level is at or past the saved unlock, so replaying
-        // older levels keeps it.
-        if (m_currentLevelNumber >= unlockedLevel)
+        // older levels keeps it. Without a server level list there is no progress to save.
+        if (m_levels.Count > 0 && m_currentLevelNumber >= unlockedLevel)
         {
             // Clamped to the last index. For example, with 10 levels and unlock 9 it stays 9.
             unlockedLevel = Mathf.Min(unlockedLevel + 1, m_levels.Count - 1);

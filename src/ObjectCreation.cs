@@ -50,7 +50,8 @@ public class ObjectCreation : BaseBehaviour
             m_lines.Clear();
         }
 
-        Destroy(m_faintLine);
+        if (m_faintLine)
+            Destroy(m_faintLine.gameObject);
     }
 
     protected override void Update()
@@ -120,12 +121,12 @@ public class ObjectCreation : BaseBehaviour
                         m_currentLine.UpdatePositions(mouseToLocal);
                     }
                 }
-                else
+                else if (m_currentLine.GetPoints().Count > 0)
                 {
                     List<Vector2> points = m_currentLine.GetPoints();
 
-                    // The preview runs from the last accepted point to the pointer. It needs at
-                    // least one point in the line.
+                    // The preview runs from the last accepted point to the pointer, so a line
+                    // begun over an obstacle waits for its first point.
                     m_faintPositions[0] = points[points.Count - 1];
                     m_faintPositions[1] = m_currentLine.transform.InverseTransformPoint(aWorldPos);
                     m_faintLine.SetPositions(m_faintPositions);

@@ -19,6 +19,8 @@ public class DrawingTests : GameTest
         GameEvents.BasicDelegate onFinished = () => finished++;
         GameEvents.LineFinished += onFinished;
 
+        Run("down 420 1200", "move 420 1200");
+        Assert.Empty(Find<ObjectCreationLine>().GetPoints());
         Run(Stroke);
         ObjectCreationLine line = Find<ObjectCreationLine>();
         Assert.Equal(7, line.GetPoints().Count);

@@ -42,6 +42,9 @@ public class ServerTests : GameTest
         Assert.Contains("[server] GET /spillzdrop/levels: not found", Output);
         Assert.Empty(Levels.GetLevels());
         Assert.Equal(new[] { LevelManager.DEFAULT_LEVEL }, loaded);
+
+        Find<Level>().CupFull();
+        Assert.Equal(0, Levels.GetUnlockedLevel());
     }
 
     [Fact]
