@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1-4, 18, 19 and 21: boot, start screen, world map, level select, camera, save data, test scene.</summary>
+/// <summary>Boot, start screen, world map, level select, camera, save data, test scene.</summary>
 public class BootTests : GameTest
 {
     const string PERMISSION = "[device] storage permission asked";

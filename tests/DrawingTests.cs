@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 6: drawing lines, and what blocks it.</summary>
+/// <summary>Drawing lines, and what blocks it.</summary>
 public class DrawingTests : GameTest
 {
     /// <summary>Seven points left of the host's box obstacle, then the pointer onto the box.</summary>

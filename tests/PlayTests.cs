@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 7-11, 17 and 20: playing a level.</summary>
+/// <summary>Playing a level.</summary>
 public class PlayTests : GameTest
 {
     [Fact]

@@ -6,7 +6,7 @@ using SpillzDropServerObjects;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Jobs 5 and 13: the level list and game settings from the server.</summary>
+/// <summary>The level list and game settings from the server.</summary>
 public class ServerTests : GameTest
 {
     [Fact]

@@ -5,7 +5,7 @@ using Core.Events;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-/// <summary>Jobs 12, 14, 15 and 16: interstitial rules, push reminders, the no-ads product, the debug menu.</summary>
+/// <summary>Interstitial rules, push reminders, the no-ads product, the debug menu.</summary>
 public class ServiceTests : GameTest
 {
     const string RESTART = "interstitial_restart";
