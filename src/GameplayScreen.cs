@@ -111,7 +111,7 @@ public class GameplayScreen : UI.Screen
 
     private void RewardAdAvailability(bool available)
     {
-        m_hintLineButtonFade.SetActive(!MonoSingleton<AdsManager>.Instance.CanShowUserRequestedAd("reward_hint"));
+        m_hintLineButtonFade.SetActive(!MonoSingleton<AdsManager>.Instance.CanShowUserRequestedAd(AdLocations.REWARD_HINT));
         
         // Extra balls
         SpillzDropServerObjects.SpillzDropGameSettings settings = SpillzDropGameSettingsManager.Instance.GetGameSettings();
@@ -121,7 +121,7 @@ public class GameplayScreen : UI.Screen
         int retriesSinceLastExtraBalls = retries % settings.gameplaySettings.retriesUntilExtraBalls;
         // The retries > 0 check keeps a fresh level, where 0 % n is also 0, from offering extra
         // balls. Each screen serves one restart count, so the offer is made once per screen.
-        if (retries > 0 && retriesSinceLastExtraBalls == 0 && !m_extraBallsOffered && MonoSingleton<AdsManager>.Instance.CanShowUserRequestedAd("reward_extra_balls"))
+        if (retries > 0 && retriesSinceLastExtraBalls == 0 && !m_extraBallsOffered && MonoSingleton<AdsManager>.Instance.CanShowUserRequestedAd(AdLocations.REWARD_EXTRA_BALLS))
         {
             m_extraBallsOffered = true;
             ShowExtraBallsPopUp();
@@ -130,7 +130,7 @@ public class GameplayScreen : UI.Screen
         // The button is shown only when the server enables it and until it has been claimed, and
         // it is greyed by the fade overlay when no reward ad is ready.
         m_extraBallsButton.SetActive(settings.gameplaySettings.extraBallsAlwaysOn && !m_extraBallsClaimed);
-        m_extraBallsButtonFade.SetActive(settings.gameplaySettings.extraBallsAlwaysOn && !MonoSingleton<AdsManager>.Instance.CanShowUserRequestedAd("reward_extra_balls"));
+        m_extraBallsButtonFade.SetActive(settings.gameplaySettings.extraBallsAlwaysOn && !MonoSingleton<AdsManager>.Instance.CanShowUserRequestedAd(AdLocations.REWARD_EXTRA_BALLS));
         
     }
 
@@ -150,7 +150,7 @@ public class GameplayScreen : UI.Screen
         if (m_crossPromoAmbientModel != null && canShowAmbient && m_crossPromoAmbientContainer.transform.childCount == 0)
         {
             CrossPromotionAmbient cpa = Instantiate(m_crossPromoAmbientModel, m_crossPromoAmbientContainer);
-            cpa.Init(CrossPromotionLocations.AMBIENT, "Results", null);
+            cpa.Init(CrossPromotionLocations.AMBIENT, AdLocations.CROSS_PROMO_RESULTS, null);
         }
     }
 
@@ -187,7 +187,7 @@ public class GameplayScreen : UI.Screen
     private void HandleLevelComplete()
     {
         SetHUDButtonVisibility(false);
-        MonoSingleton<AudioManager>.Instance.Stop(6);
+        MonoSingleton<AudioManager>.Instance.Stop(ObjectCreation.GAME_FX_CHANNEL);
         MonoSingleton<AudioManager>.Instance.Play(AudioClips.LEVEL_COMPLETE, 2);
 
         // Both overlays are hidden so a game-over countdown or fade still running cannot cover the
@@ -200,7 +200,7 @@ public class GameplayScreen : UI.Screen
     private void HandleGameOver()
     {
         SetHUDButtonVisibility(false);
-        MonoSingleton<AudioManager>.Instance.Stop(6);
+        MonoSingleton<AudioManager>.Instance.Stop(ObjectCreation.GAME_FX_CHANNEL);
         m_gameverAnim.gameObject.SetActive(true);
         // Order after a game over: countdown animation, then an optional restart interstitial,
         // then a fade to black, then the restart event.
@@ -211,7 +211,7 @@ public class GameplayScreen : UI.Screen
     {
         // FadeIn is passed as the completion callback, so the restart must follow whether or not
         // an ad is shown, or the level never restarts.
-        MonoSingleton<AdsManager>.Instance.TryToShowInterstitial("interstitial_restart", FadeIn);
+        MonoSingleton<AdsManager>.Instance.TryToShowInterstitial(AdLocations.INTERSTITAL_RESTART, FadeIn);
     }
 
     private void FadeIn()
@@ -266,7 +266,7 @@ public class GameplayScreen : UI.Screen
     public void OnRetryPressed()
     {
         MonoSingleton<AudioManager>.Instance.Play(AudioClips.BUTTON_POSITIVE, 2);
-        MonoSingleton<AdsManager>.Instance.TryToShowInterstitial("interstitial_restart", GameEvents.SendRestartLevelEvent);
+        MonoSingleton<AdsManager>.Instance.TryToShowInterstitial(AdLocations.INTERSTITAL_RESTART, GameEvents.SendRestartLevelEvent);
     }
 
     public void OnMutePressed()
@@ -297,13 +297,13 @@ public class GameplayScreen : UI.Screen
         // with no callback, since navigation does not wait for it.
         MonoSingleton<LevelManager>.Instance.QuitLevel();
         SpillzDropScreenManager.ReplaceScreen(ScreenID.START_SCREEN);
-        MonoSingleton<AdsManager>.Instance.TryToShowInterstitial("interstitial_home");
+        MonoSingleton<AdsManager>.Instance.TryToShowInterstitial(AdLocations.INTERSTITAL_HOME);
     }
 
     public void OnNextLevelPressed()
     {
         MonoSingleton<AudioManager>.Instance.Play(AudioClips.BUTTON_POSITIVE, 2);
-        MonoSingleton<AdsManager>.Instance.TryToShowInterstitial("interstitial_nextlevel", NextLevel);
+        MonoSingleton<AdsManager>.Instance.TryToShowInterstitial(AdLocations.INTERSTITAL_NEXTLEVEL, NextLevel);
     }
 
     /// <summary>
@@ -319,7 +319,7 @@ public class GameplayScreen : UI.Screen
     public void OnLevelSelectPressed()
     {
         MonoSingleton<AudioManager>.Instance.Play(AudioClips.BUTTON_BACK, 2);
-        MonoSingleton<AdsManager>.Instance.TryToShowInterstitial("interstitial_levelselect", LevelSelect);
+        MonoSingleton<AdsManager>.Instance.TryToShowInterstitial(AdLocations.INTERSTITAL_LEVELSELECT, LevelSelect);
     }
 
     private void LevelSelect()
@@ -338,7 +338,7 @@ public class GameplayScreen : UI.Screen
             return;
         }
         MonoSingleton<AudioManager>.Instance.Play(AudioClips.BUTTON_POSITIVE, 2);
-        MonoSingleton<AdsManager>.Instance.ShowUserRequestedAd(RewardAdHintFinished, "reward_hint");
+        MonoSingleton<AdsManager>.Instance.ShowUserRequestedAd(RewardAdHintFinished, AdLocations.REWARD_HINT);
       
     }
 
@@ -350,12 +350,12 @@ public class GameplayScreen : UI.Screen
             return;
         }
         MonoSingleton<AudioManager>.Instance.Play(AudioClips.BUTTON_POSITIVE, 2);
-        MonoSingleton<AdsManager>.Instance.ShowUserRequestedAd(RewardAdExtraBallsFinished, "reward_extra_balls");
+        MonoSingleton<AdsManager>.Instance.ShowUserRequestedAd(RewardAdExtraBallsFinished, AdLocations.REWARD_EXTRA_BALLS);
     }
 
     public void ShowExtraBallsPopUp()
     {
-        PopupBase.ShowPopup<PopUpExtraBalls>("Prefabs/PopUps/PopUpExtraBalls");
+        PopupBase.ShowPopup<PopUpExtraBalls>(PopUpExtraBalls.PREFAB_NAME);
     }
 
 }

@@ -140,7 +140,7 @@ public class LevelManager : MonoSingleton<LevelManager>, SpillzDropLevelsServer.
     public int GetUnlockedLevel()
     {
         // The stored value is a zero-based level index.
-        int unlockedLevel = SaveDataManager.GetInt("unlocked_level");
+        int unlockedLevel = SaveDataManager.GetInt(BucketGameplay.UNLOCKED_LEVEL);
         return unlockedLevel;
     }
 
@@ -164,7 +164,7 @@ public class LevelManager : MonoSingleton<LevelManager>, SpillzDropLevelsServer.
             unlockedLevel = Mathf.Min(unlockedLevel + 1, m_levels.Count - 1);
             
             // Save progress.
-            SaveDataManager.SetInt("unlocked_level", unlockedLevel);
+            SaveDataManager.SetInt(BucketGameplay.UNLOCKED_LEVEL, unlockedLevel);
 
             SpillzDropGameSettings gameSettings = SpillzDropGameSettingsManager.Instance.GetGameSettings();
 
@@ -174,7 +174,7 @@ public class LevelManager : MonoSingleton<LevelManager>, SpillzDropLevelsServer.
             if (((m_currentLevelNumber + 1) % gameSettings.gameplaySettings.levelsPerWorld) == 0)
             {
                 // Analytics
-                Dispatcher.SendEvent("world_unlocked", "world_id", MonoSingleton<LevelManager>.Instance.GetLevelID());
+                Dispatcher.SendEvent(Events.WORLD_UNLOCKED, Params.WORLD_ID, MonoSingleton<LevelManager>.Instance.GetLevelID());
             }
 
         }
@@ -264,7 +264,7 @@ public class LevelManager : MonoSingleton<LevelManager>, SpillzDropLevelsServer.
     public void ClearSaveData()
     {
         // Resets the saved unlock to index 0, as for a new save.
-        SaveDataManager.SetInt("unlocked_level", 0);
+        SaveDataManager.SetInt(BucketGameplay.UNLOCKED_LEVEL, 0);
     }
 
     #endregion Public API

@@ -24,7 +24,7 @@ public class LevelSelectScreen : UI.Screen
     public void Configure(int startIndex, int numLevels)
     {
         var levels = MonoSingleton<LevelManager>.Instance.GetLevels();
-        int unlockedLevel = SaveDataManager.GetInt("unlocked_level");
+        int unlockedLevel = SaveDataManager.GetInt(BucketGameplay.UNLOCKED_LEVEL);
         // Stops at the end of the level list, so the last world may show fewer than numLevels
         // cells.
         for (int i = startIndex; i < levels.Count && i < startIndex + numLevels; i++)

@@ -13,7 +13,7 @@ public class ObjectCreation : BaseBehaviour
     /// <summary>
     /// Audio channel used by the pencil sound, so it can be stopped on release.
     /// </summary>
-    private const int GAME_FX_CHANNEL = 6;
+    public const int GAME_FX_CHANNEL = 6;
 
     public ObjectCreationLine m_lineGO;
     public LineRenderer m_faintLineGO;

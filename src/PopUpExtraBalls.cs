@@ -35,7 +35,7 @@ public class PopUpExtraBalls : PopupBase {
 
     public void OnExtraBallsButtonPressed() {
         // The string is the ad placement name passed to AdsManager.
-        AdsManager.Instance.ShowUserRequestedAd(RewardAdExtraBallsFinished, "reward_extra_balls");
+        AdsManager.Instance.ShowUserRequestedAd(RewardAdExtraBallsFinished, AdLocations.REWARD_EXTRA_BALLS);
     }
 
     void RewardAdExtraBallsFinished(AdsManager.VideoResult result) {

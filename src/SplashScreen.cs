@@ -1,3 +1,4 @@
+using Core.Ads;
 using Core.Audio;
 using Core.Localisation;
 using Core.Utils;
@@ -41,7 +42,7 @@ public class SplashScreen : UI.Screen
         if (m_crossPromoAmbientModel != null && canShowAmbient && m_crossPromoAmbientContainer.transform.childCount == 0)
         {
             CrossPromotionAmbient cpa = Instantiate(m_crossPromoAmbientModel, m_crossPromoAmbientContainer);
-            cpa.Init(CrossPromotionLocations.AMBIENT, "StartScreen", null);
+            cpa.Init(CrossPromotionLocations.AMBIENT, AdLocations.CROSS_PROMO_START_SCREEN, null);
         }
 
     }
