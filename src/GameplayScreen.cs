@@ -156,7 +156,7 @@ public class GameplayScreen : UI.Screen
 
     public void NoInternetConnection()
     {
-        PopupNoConnection popup = PopupBase.ShowPopup<PopupNoConnection>("Prefabs/PopUps/PopUpNoConnection");
+        PopupBase.ShowPopup<PopupNoConnection>("Prefabs/PopUps/PopUpNoConnection");
     }
 
     /// <summary>
@@ -236,7 +236,7 @@ public class GameplayScreen : UI.Screen
                 popup.Init(TextManager.Get("PopupNoConnection.NoAdToShow"));
                 break;
             case AdsManager.VideoResult.FailedNoInternet:
-                PopupNoConnection popup2 = PopupBase.ShowPopup<PopupNoConnection>("Prefabs/PopUps/PopUpNoConnection");
+                PopupBase.ShowPopup<PopupNoConnection>("Prefabs/PopUps/PopUpNoConnection");
                 break;
         }
     }
@@ -258,7 +258,7 @@ public class GameplayScreen : UI.Screen
                 popup.Init(TextManager.Get("PopupNoConnection.NoAdToShow"));
                 break;
             case AdsManager.VideoResult.FailedNoInternet:
-                PopupNoConnection popup2 = PopupBase.ShowPopup<PopupNoConnection>("Prefabs/PopUps/PopUpNoConnection");
+                PopupBase.ShowPopup<PopupNoConnection>("Prefabs/PopUps/PopUpNoConnection");
                 break;
         }
     }
