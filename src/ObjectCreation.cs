@@ -97,10 +97,10 @@ public class ObjectCreation : BaseBehaviour
             // World point used for line positions. The raw screen point below is used for UI hit
             // tests.
             Vector2 aWorldPos = Camera.main.ScreenToWorldPoint((Vector2)Input.mousePosition);
-            Vector2 worldPos = Input.mousePosition;
+            Vector2 screenPos = Input.mousePosition;
 
             // Presses on the pause button or while a popup is open do not start a line.
-            if (Input.GetMouseButtonDown(0) && IsTouchDownOnUIObject(worldPos) == false)
+            if (Input.GetMouseButtonDown(0) && IsTouchDownOnUIObject(screenPos) == false)
             {
                 m_isDrawing = true;
                 CreateNewLine();
@@ -139,7 +139,7 @@ public class ObjectCreation : BaseBehaviour
             if (Input.GetMouseButtonUp(0))
             {
                 // Releasing over UI keeps the current line open.
-                if (IsTouchDownOnUIObject(worldPos) == false)
+                if (IsTouchDownOnUIObject(screenPos) == false)
                     StopDrawingLine();
 
                 MonoSingleton<AudioManager>.Instance.Stop(GAME_FX_CHANNEL);
