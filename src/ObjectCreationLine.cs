@@ -24,15 +24,15 @@ public class ObjectCreationLine : BaseBehaviour
 		rb.isKinematic = true;
 	}
 
-	public void UpdatePositions(Vector2 points)
+	public void UpdatePositions(Vector2 point)
 	{
 		// Skips exact duplicate points, which would give zero-length segments and an undefined
 		// collider normal.
-		if (!m_points.Contains(points))
+		if (!m_points.Contains(point))
 		{
-			m_points.Add(points);
+			m_points.Add(point);
 			m_LineRenderer.positionCount = m_points.Count;
-			m_LineRenderer.SetPosition(m_LineRenderer.positionCount - 1, points);
+			m_LineRenderer.SetPosition(m_LineRenderer.positionCount - 1, point);
 		}
 	}
 
