@@ -21,11 +21,10 @@ public class SpillzDropGameSettingsManager : GameSettingsManager
     public const string REWARD_UNLOCK_VIDEO = "reward_unlock_video";
 
     /// <summary>
-    /// Despite their names these hold epoch timestamps of the last ad shown. At 0, every "since"
-    /// check passes after startup.
+    /// Epoch timestamps of the last ad shown. At 0, every "since" check passes after startup.
     /// </summary>
-    private static long m_timeSinceLastRewardAd = 0;
-    private static long m_timeSinceLastInterstitial = 0;
+    private static long m_lastRewardAdTime = 0;
+    private static long m_lastInterstitialTime = 0;
 
     protected override void Initialize()
     {
@@ -67,12 +66,12 @@ public class SpillzDropGameSettingsManager : GameSettingsManager
 
     private void UpdateLastInterstialAdTime()
     {
-        m_timeSinceLastInterstitial = Date.GetEpochTimeMills();
+        m_lastInterstitialTime = Date.GetEpochTimeMills();
     }
 
     public static void UpdateLastRewardAdTime()
     {
-        m_timeSinceLastRewardAd = Date.GetEpochTimeMills();
+        m_lastRewardAdTime = Date.GetEpochTimeMills();
     }
 
     // Interstitials coolsdowns
@@ -83,16 +82,16 @@ public class SpillzDropGameSettingsManager : GameSettingsManager
 
         long nowTime = Date.GetEpochTimeMills();
         // Time since app start, not wall-clock time, so the start delays reset on every launch.
-        long interstitialTime = (long)(Time.realtimeSinceStartup * 1000); //miliseconds since app started
+        long timeSinceStartup = (long)(Time.realtimeSinceStartup * 1000); //miliseconds since app started
 
         int numberOfBoots = MonoSingleton<UseStatsManager>.Instance.GetNumberOfBoots();
 
         //has the app been booted for long enough, if it's not the first boot
         //AND is there a short enough time since reward ad
         //AND is there long enough since last global interstitial time
-        bool cdIS = (interstitialTime > adSettings.interstitialStartDelay) && (numberOfBoots > 1 || interstitialTime > adSettings.firstTimeInterstitialStartDelay);
-        bool cdRewardAd = (nowTime - m_timeSinceLastRewardAd > adSettings.rewardAdInterstitialCooldown);
-        bool cdGlobal = (nowTime - m_timeSinceLastInterstitial > adSettings.interstitialGlobalCoolDown);
+        bool cdIS = (timeSinceStartup > adSettings.interstitialStartDelay) && (numberOfBoots > 1 || timeSinceStartup > adSettings.firstTimeInterstitialStartDelay);
+        bool cdRewardAd = (nowTime - m_lastRewardAdTime > adSettings.rewardAdInterstitialCooldown);
+        bool cdGlobal = (nowTime - m_lastInterstitialTime > adSettings.interstitialGlobalCoolDown);
 
         return cdIS && cdRewardAd && cdGlobal;
     }
