@@ -31,7 +31,7 @@ public class LevelMapScreen : UI.Screen
         // Rounded up so a partial last world still gets a cell. For example, 25 levels at 10 per
         // world gives 3 worlds, starting at 0, 10 and 20. A levelsPerWorld of 0 makes the float
         // division infinite.
-        int numWorlds = Mathf.CeilToInt((float)levels.Count / (float)settings.gameplaySettings.levelsPerWorld);
+        int numWorlds = Mathf.CeilToInt((float)levels.Count / settings.gameplaySettings.levelsPerWorld);
         for (int i = 0; i < numWorlds; i++)
         {
             LevelGroupCell cell = Instantiate(m_levelGroupCell, m_content, false);

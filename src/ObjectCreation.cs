@@ -96,7 +96,7 @@ public class ObjectCreation : BaseBehaviour
         {
             // World point used for line positions. The raw screen point below is used for UI hit
             // tests.
-            Vector2 aWorldPos = Camera.main.ScreenToWorldPoint((Vector2)Input.mousePosition);
+            Vector2 aWorldPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             Vector2 screenPos = Input.mousePosition;
 
             // Presses on the pause button or while a popup is open do not start a line.
@@ -183,7 +183,7 @@ public class ObjectCreation : BaseBehaviour
         if (m_currentLine == null)
         {
             m_lineCount++;
-            m_currentLine = Instantiate(m_lineGO, m_lineSpawn).GetComponent<ObjectCreationLine>();
+            m_currentLine = Instantiate(m_lineGO, m_lineSpawn);
             m_lines.Add(m_currentLine);
         }
     }

@@ -85,7 +85,7 @@ public class ObjectCreationLine : BaseBehaviour
         // gives n = 3 and 9 points kept.
         if (m_points.Count > gameSettings.gameplaySettings.maxPoints)
         {
-            float ratio = (float)m_points.Count / (float)gameSettings.gameplaySettings.maxPoints;
+            float ratio = (float)m_points.Count / gameSettings.gameplaySettings.maxPoints;
 
             List<Vector2> newPoints = new List<Vector2>();
             int multiple = Mathf.CeilToInt(ratio);
@@ -128,8 +128,8 @@ public class ObjectCreationLine : BaseBehaviour
             Vector2 diff = m_points[i - 1] - m_points[i];
             Vector2 cross = Vector3.Cross(diff, Vector3.forward);
 
-            Vector2 above = ((width / 2f * new Vector2(cross.normalized.x, cross.normalized.y)) + m_points[i - 1]);
-            Vector2 below = (-(width / 2f) * new Vector2(cross.normalized.x, cross.normalized.y)) + m_points[i - 1];
+            Vector2 above = ((width / 2f * cross.normalized) + m_points[i - 1]);
+            Vector2 below = (-(width / 2f) * cross.normalized) + m_points[i - 1];
 
             colPoints.Insert(0, below);
             colPoints.Add(above);
@@ -137,8 +137,8 @@ public class ObjectCreationLine : BaseBehaviour
             // The last point gets its own pair, using the last segment's normal.
             if(i == m_points.Count - 1)
             {
-                above = ((width / 2f * new Vector2(cross.normalized.x, cross.normalized.y)) + m_points[i]);
-                below = (-(width / 2f) * new Vector2(cross.normalized.x, cross.normalized.y)) + m_points[i];
+                above = ((width / 2f * cross.normalized) + m_points[i]);
+                below = (-(width / 2f) * cross.normalized) + m_points[i];
 
                 colPoints.Insert(0, below);
                 colPoints.Add(above);
