@@ -140,8 +140,7 @@ public class LevelManager : MonoSingleton<LevelManager>, SpillzDropLevelsServer.
     public int GetUnlockedLevel()
     {
         // The stored value is a zero-based level index.
-        int unlockedLevel = SaveDataManager.GetInt(BucketGameplay.UNLOCKED_LEVEL);
-        return unlockedLevel;
+        return SaveDataManager.GetInt(BucketGameplay.UNLOCKED_LEVEL);
     }
 
     public bool IsGameOver()

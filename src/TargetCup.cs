@@ -85,9 +85,7 @@ public class TargetCup : MonoBehaviour
 
     private void UpdateVisuals()
     {
-        string text = m_numberOfBallsInTarget.ToString() + "/" + m_targetCount.ToString();
-
-        m_targetText.text = text;
+        m_targetText.text = m_numberOfBallsInTarget.ToString() + "/" + m_targetCount.ToString();
     }
 
     private void OnCollisionEnter2D(Collision2D col)

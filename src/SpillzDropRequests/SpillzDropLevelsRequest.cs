@@ -22,8 +22,7 @@ namespace SpillzDropRequests
             // Options fill in the request arguments before queueing. The request group and cache
             // time-out also come from options.
             options.UpdateArgs(levelsRequest.requestData.args);
-            string requestGroupId = options.requestGroupId;
-            SpillzDropServer.Instance.QueueRequest(levelsRequest, requestGroupId, errorCallback, successCallback, cacheCallback, options.cacheTimeOut);
+            SpillzDropServer.Instance.QueueRequest(levelsRequest, options.requestGroupId, errorCallback, successCallback, cacheCallback, options.cacheTimeOut);
         }
     }
 
